@@ -1,0 +1,67 @@
+using UnityEngine;
+
+public class RewardMover : MonoBehaviour {
+
+	public static int rewardPoint;
+	public int rewardPoints;
+
+	Vector3 v;
+	public Transform center;
+	public GameObject enterPosition;
+	public float degreesPerSecond;
+	bool waitMove;
+	bool move;
+	
+	public static bool magnetEffect;
+
+	void Start () {
+		// Static and shared, so each new reward's Start clears the magnet for all rewards.
+		magnetEffect = false;
+		// Shared value; the most recently started reward's rewardPoints wins.
+		rewardPoint = rewardPoints;
+		waitMove = true;
+		move = false;
+		v = enterPosition.transform.position - center.position;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+		if (gameObject.tag ==("ShieldReward")) 
+		{
+			if (waitMove) {
+			transform.position = Vector2.MoveTowards(transform.position, enterPosition.transform.position, 2f*Time.deltaTime);
+			}
+
+			// MoveTowards sets z to 0, so this matches only when the entry point's z is 0.
+			if (transform.position == enterPosition.transform.position) {
+				waitMove = false;
+				move = true;
+			}
+
+			if (move) {
+				v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
+				transform.position = center.position + v;
+			}
+		}
+
+
+		else if (!magnetEffect) 
+		{
+			if (waitMove) {
+				transform.position = Vector2.MoveTowards(transform.position, enterPosition.transform.position, 2f*Time.deltaTime);
+			}
+
+			if (transform.position == enterPosition.transform.position) {
+				waitMove = false;
+				move = true;
+			}
+
+			if (move) {
+				v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
+				transform.position = center.position + v;
+			}
+
+		}
+	}
+}

@@ -74,9 +74,6 @@ public class UpgradeUI : MonoBehaviour {
     // Use this for initialization
     void Start () {
         back.Play();
-        // The index comes from the raw pref before the clamp below. On a first run the pref is 0,
-        // so this gives -1.
-        hel = PlayerPrefs.GetInt("Vehicle") - 1;
         ErrorText.text = string.Empty;
         totalCoins.text = string.Empty;
         // GetInt returns 0 for a missing key, so 0 or less means no car has been chosen yet, and
@@ -85,6 +82,8 @@ public class UpgradeUI : MonoBehaviour {
         {
             PlayerPrefs.SetInt("Vehicle", 1);
         }
+        // Read after the default above, so a first visit works on car 1.
+        hel = PlayerPrefs.GetInt("Vehicle") - 1;
         // Shows only the chosen car's model. Other entries keep whatever active state they were
         // given in the scene.
         carss[(PlayerPrefs.GetInt("Vehicle") - 1)].SetActive(true);

@@ -23,9 +23,12 @@ public class PlayTests {
 		Assert.Equal(1f, Time.timeScale);
 		Assert.InRange(H.Count("Bolt"), 4, 5);
 		Assert.All(Engine.objects.Where(o => o.name == "Bolt"), b => Assert.Equal(0, b.transform.position.x));
+		// Shots fly up at 10 a second of game time.
+		float top = Engine.objects.Where(o => o.name == "Bolt").Max(o => o.transform.position.y), time = Time.time;
 		H.Run(1);
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.InRange(H.Count("Bolt"), 4, 5);
+		Assert.Equal(top + 10 * (Time.time - time), Engine.objects.Where(o => o.name == "Bolt").Max(o => o.transform.position.y), 3);
 
 		// 1 + 1 bought second of Bullet2, drained by 0.02 a volley: 100 volleys of two, one a
 		// 0.26 s (13 frames), then the plain shot again for the last 7 or 8 volleys.
@@ -70,7 +73,7 @@ public class PlayTests {
 		H.Spawn("Hazard", 3, -2);
 		H.Do("wait 0.04");
 		Assert.Null(H.Find("Life3"));
-		Assert.NotEqual(new Vector3(0, 0, -10), camera.position);
+		Assert.InRange(H.Distance(camera.position, new Vector3(0, 0, -10)), 1e-4f, 0.15f);
 		Assert.False(player.GetComponent<Renderer>().enabled || player.GetComponent<BoxCollider2D>().enabled);
 		// Not firing, the game runs at half speed: 2.1 s is about a second of game time.
 		H.Run(2.1f);
@@ -102,6 +105,9 @@ public class PlayTests {
 		Assert.Equal(3, H.Player.LifeImages.Count(l => l.activeSelf));
 		Assert.False(PlayerController.gameOver || PlayerController.isDead);
 		Assert.True(player.GetComponent<Renderer>().enabled);
+		H.Do("drag 3 -3");
+		Assert.Null(H.Find("Life3"));
+		Assert.NotNull(H.Find("Life2"));
 	}
 
 	[Fact]
@@ -218,20 +224,20 @@ public class PlayTests {
 	[Fact]
 	public void RewardsFlyToTheirEntryThenCircleAndOnlyPointRewardsStopUnderTheMagnet () {
 		H.Load("Main");
-		GameObject point = H.Spawn("PointReward", 1.5f, 4), magnet = H.Spawn("Magnet", 1.5f, -4);
+		GameObject point = H.Spawn("PointReward", 1.5f, 4), shield = H.Spawn("ShieldReward", 1.5f, 4), magnet = H.Spawn("Magnet", 1.5f, -4);
 		H.Do("wait 0.02");
 		H.Run(2);
 		Assert.Equal(2, point.transform.position.y, 1);
+		Assert.Equal(2, shield.transform.position.y, 1);
 		Assert.Equal(-2, magnet.transform.position.y, 1);
 		H.Run(2.1f);
 		Vector3 from = point.transform.position;
 		Assert.Equal(1.5f, H.Distance(from, new Vector3()), 2);
-		Assert.Equal(magnet.transform.position, from);
+		Assert.Equal((from, from), (shield.transform.position, magnet.transform.position));
 		H.Run(2);
-		Assert.Equal(90, H.Turned(from, magnet.transform.position, new Vector3()), 0);
+		Assert.Equal((90, 90, 90), (Mathf.RoundToInt(H.Turned(from, point.transform.position, new Vector3())),
+			Mathf.RoundToInt(H.Turned(from, shield.transform.position, new Vector3())), Mathf.RoundToInt(H.Turned(from, magnet.transform.position, new Vector3()))));
 
-		GameObject shield = H.Spawn("ShieldReward", 1.5f, 0);
-		H.Do("wait 0.02");
 		H.Spawn("Magnet", 0, -3);
 		H.Do("wait 0.02");
 		Vector3 pointAt = point.transform.position, shieldAt = shield.transform.position;
@@ -262,5 +268,21 @@ public class PlayTests {
 		H.Spawn("SmallShip", 3.2f, -2);
 		H.Do("wait 0.02");
 		Assert.Equal((0, 1, 100), (H.Count("SmallShip"), H.Count("Explosion"), H.Player.Playerhealth));
+	}
+
+	[Fact]
+	public void ASecondShieldPickupOnlyExtendsItsTimeAndTheMagnetWaitsForPointRewards () {
+		H.Load("Main");
+		H.Spawn("ShieldReward", 0, -3);
+		H.Do("wait 2");
+		H.Spawn("ShieldReward", 0, -3);
+		H.Do("wait 5");
+		Assert.Single(GameObject.FindGameObjectsWithTag("protectShield"));
+		H.Do("wait 1.2");
+		Assert.Empty(GameObject.FindGameObjectsWithTag("protectShield"));
+
+		H.Spawn("Magnet", 0, -3);
+		H.Do("wait 10");
+		Assert.True(RewardMover.magnetEffect);
 	}
 }

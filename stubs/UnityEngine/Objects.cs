@@ -256,6 +256,6 @@ namespace UnityEngine {
 		}
 
 		/// <summary>A ray straight into the view from the screen point.</summary>
-		public Ray ScreenPointToRay (Vector3 position) { return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0)), Vector3.forward); }
+		public Ray ScreenPointToRay (Vector3 position) { return new Ray(ScreenToWorldPoint(new Vector3(position.x, position.y, 0))); }
 	}
 }

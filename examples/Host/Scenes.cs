@@ -163,10 +163,11 @@ public static class Scenes {
 		return spawns;
 	}
 
-	/// <summary>A reward that flies to its entry point, then circles the reward centre.</summary>
-	static GameObject Reward (string name, string tag, bool points, Transform center, GameObject enter) {
+	/// <summary>A reward that flies to its entry point, then circles the reward centre, moved by
+	/// RewardMover (points and shield) or FireRewards (the others).</summary>
+	static GameObject Reward (string name, string tag, bool rewardMover, Transform center, GameObject enter) {
 		GameObject o = Prefab(Body(name, tag, 0.5f));
-		if (points) {
+		if (rewardMover) {
 			RewardMover r = o.AddComponent<RewardMover>();
 			r.rewardPoints = tag == "PointRewards" ? 10 : 0;
 			r.center = center;

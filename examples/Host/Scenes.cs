@@ -17,13 +17,21 @@ public static class Scenes {
 		if (registered)
 			return;
 		registered = true;
-		Engine.AddScene("Splash", Splash);
-		Engine.AddScene("MainMenu", () => Empty("MainMenu"));
-		Engine.AddScene("Vehicle SelectionNew", Garage);
-		Engine.AddScene("UpgradeMenu", Upgrade);
-		Engine.AddScene("LevelSelection", () => Empty("LevelSelection"));
+		Add("Splash", Splash);
+		Add("MainMenu", () => Empty("MainMenu"));
+		Add("Vehicle SelectionNew", Garage);
+		Add("UpgradeMenu", Upgrade);
+		Add("LevelSelection", () => Empty("LevelSelection"));
 		foreach (string play in new[] { "Main", "MainOne", "MainTwo", "MainThree", "MainFour", "MainFive" })
-			Engine.AddScene(play, Play);
+			Add(play, Play);
+	}
+
+	/// <summary>Each scene starts with none of the last scene's prefabs.</summary>
+	static void Add (string name, System.Action build) {
+		Engine.AddScene(name, () => {
+			prefabs.Clear();
+			build();
+		});
 	}
 
 	static GameObject Obj (string name, float x, float y, Transform parent = null, string tag = "Untagged") {
@@ -70,18 +78,15 @@ public static class Scenes {
 	static Slider Bar (string name, float x, float y) { return Obj(name, x, y).AddComponent<Slider>(); }
 
 	static void Empty (string name) {
-		prefabs.Clear();
 		System.Console.WriteLine(name + ": no script in src/ for this scene; it loads empty");
 	}
 
 	static void Splash () {
-		prefabs.Clear();
 		Cam("Main Camera", "MainCamera");
 		Obj("SplashScreen", 0, 0).AddComponent<slpashScreenBar>().bar = Bar("LoadingBar", 0, -3);
 	}
 
 	static void Garage () {
-		prefabs.Clear();
 		Cam("Main Camera", "MainCamera");
 		GameObject o = Obj("VehicleSelection", 0, 0);
 		VehicleSelection1 s = o.AddComponent<VehicleSelection1>();
@@ -116,7 +121,6 @@ public static class Scenes {
 	}
 
 	static void Upgrade () {
-		prefabs.Clear();
 		Cam("Main Camera", "MainCamera");
 		GameObject o = Obj("UpgradeUI", 0, 0);
 		UpgradeUI ui = o.AddComponent<UpgradeUI>();
@@ -184,7 +188,6 @@ public static class Scenes {
 
 	/// <summary>The play scene: Main and MainOne to MainFive are the same.</summary>
 	static void Play () {
-		prefabs.Clear();
 		Cam("Main Camera", "MainCamera").gameObject.AddComponent<CameraMover>();
 		Obj("UImanager", 0, 0).AddComponent<UImanager>();
 		GameObject explosion = Prefab(Art("Explosion", 0, 0));

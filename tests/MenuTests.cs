@@ -183,6 +183,17 @@ public class MenuTests {
 	}
 
 	[Fact]
+	public void LevelShowsTheLoadingScreenThenLoadsAPlaySceneAfterTwoSeconds () {
+		H.Load("UpgradeMenu");
+		H.Do("level");
+		Assert.NotNull(H.Find("LoadingScreen"));
+		H.Run(1.9f);
+		Assert.Equal("UpgradeMenu", Engine.sceneName);
+		H.Run(0.2f);
+		Assert.Contains(Engine.sceneName, new[] { "Main", "MainOne", "MainTwo", "MainThree", "MainFour", "MainFive" });
+	}
+
+	[Fact]
 	public void LayoutScalesFrom800By480ToTheScreen () {
 		Screen.width = 1920;
 		Screen.height = 1080;

@@ -100,7 +100,7 @@ public class PlayTests {
 		H.Do("fire 1");
 		Assert.Equal(0, H.Count("Bolt"));
 
-		PlayerController.respawn = true;
+		H.Do("respawn");
 		H.Do("wait 0.02");
 		Assert.Equal(3, H.Player.LifeImages.Count(l => l.activeSelf));
 		Assert.False(PlayerController.gameOver || PlayerController.isDead);

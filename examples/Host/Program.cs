@@ -24,7 +24,7 @@ public static class Host {
 	public static string Run (string line) {
 		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 		if (words.Length == 0)
-			return "blank line: commands are load, wait, click, fire, drag, spawn, pref and show";
+			return "blank line: commands are load, wait, click, fire, drag, spawn, pref, level, respawn and show";
 		string rest = string.Join(" ", words.Skip(1));
 		string scene = Engine.sceneName;
 		string said;
@@ -53,6 +53,14 @@ public static class Host {
 			case "pref":
 				PlayerPrefs.SetInt(words[1], int.Parse(words[2], invariant));
 				said = words[1] + " = " + PlayerPrefs.GetInt(words[1]);
+				break;
+			case "level":
+				said = Level();
+				break;
+			case "respawn":
+				// As the game-over screen's continue does.
+				PlayerController.respawn = true;
+				said = "respawn set";
 				break;
 			case "show":
 				said = Show();
@@ -99,13 +107,26 @@ public static class Host {
 			Engine.Step();
 			return "clicked " + name;
 		}
-		UpgradeUI ui = Engine.objects.Select(o => o.GetComponent<UpgradeUI>()).FirstOrDefault(u => u != null);
+		UpgradeUI ui = Upgrade();
 		MethodInfo button = typeof(UpgradeUI).GetMethod(name, Type.EmptyTypes);
 		if (ui == null || button == null || button.DeclaringType != typeof(UpgradeUI))
 			return "no object or button " + name;
 		button.Invoke(ui, null);
 		Engine.Step();
 		return "pressed " + name;
+	}
+
+	static UpgradeUI Upgrade () { return Engine.objects.Select(o => o.GetComponent<UpgradeUI>()).FirstOrDefault(u => u != null); }
+
+	/// <summary>Does what the upgrade screen's level button does: shows the loading screen and starts
+	/// loadingWait, which loads a play scene at random after two seconds.</summary>
+	static string Level () {
+		UpgradeUI ui = Upgrade();
+		if (ui == null)
+			return "no UpgradeUI here to start a level from";
+		ui.loadingScreen.SetActive(true);
+		ui.StartCoroutine("loadingWait");
+		return "loading a level";
 	}
 
 	/// <summary>Presses on the player's ship, drags it toward x, y for a few frames, releases.</summary>

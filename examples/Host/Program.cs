@@ -107,7 +107,7 @@ public static class Host {
 			Engine.Step();
 			return "clicked " + name;
 		}
-		UpgradeUI ui = Upgrade();
+		UpgradeUI ui = Script<UpgradeUI>();
 		MethodInfo button = typeof(UpgradeUI).GetMethod(name, Type.EmptyTypes);
 		if (ui == null || button == null || button.DeclaringType != typeof(UpgradeUI))
 			return "no object or button " + name;
@@ -116,12 +116,13 @@ public static class Host {
 		return "pressed " + name;
 	}
 
-	static UpgradeUI Upgrade () { return Engine.objects.Select(o => o.GetComponent<UpgradeUI>()).FirstOrDefault(u => u != null); }
+	/// <summary>The first script of that type in the scene, or null.</summary>
+	static T Script<T> () where T : Component { return Engine.objects.Select(o => o.GetComponent<T>()).FirstOrDefault(s => s != null); }
 
 	/// <summary>Does what the upgrade screen's level button does: shows the loading screen and starts
 	/// loadingWait, which loads a play scene at random after two seconds.</summary>
 	static string Level () {
-		UpgradeUI ui = Upgrade();
+		UpgradeUI ui = Script<UpgradeUI>();
 		if (ui == null)
 			return "no UpgradeUI here to start a level from";
 		ui.loadingScreen.SetActive(true);
@@ -176,7 +177,7 @@ public static class Host {
 				s.Append(" hidden");
 			s.Append('\n');
 		}
-		PlayerController pc = Engine.objects.Select(o => o.GetComponent<PlayerController>()).FirstOrDefault(p => p != null);
+		PlayerController pc = Script<PlayerController>();
 		if (pc != null)
 			s.AppendFormat("player: health {0}, lives {1}\n", pc.Playerhealth, pc.LifeImages.Count(l => l.activeSelf));
 		s.AppendFormat("state: gameOver {0}, isDead {1}, haltWeapon {2}, magnetEffect {3}\n", PlayerController.gameOver, PlayerController.isDead, PlayerController.haltWeapon, RewardMover.magnetEffect);

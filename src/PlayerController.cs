@@ -61,6 +61,7 @@ public class PlayerController : MonoBehaviour {
 		respawn = false;
 		Playerhealth = Playerhealth + UImanager.powerHealth;
 		magnetEnabled = false;
+		RewardMover.magnetEffect = false;
 		shieldEnabled = false;
 		shieldIsCreated = false;
 		state = States.Fire1;
@@ -77,6 +78,8 @@ public class PlayerController : MonoBehaviour {
 		{
 		Time.timeScale = 0.5f;
 		}
+		// Power-up time drains every frame, as the magnet's and shield's do.
+		doubleShotTime -= Time.deltaTime;
 		if (Input.GetButton("Fire1") && haltWeapon == false)
 		{
 			if(!UImanager.GameIsPaused)
@@ -96,9 +99,6 @@ public class PlayerController : MonoBehaviour {
 				}
 				if(state == States.Fire2)
 				{
-					// Power-up time only drains when a volley fires, not every frame, so it lasts
-					// longer than its nominal seconds.
-					doubleShotTime -= Time.deltaTime;
 					// On expiry this volley fires nothing and the next one uses the basic shot.
 					if(doubleShotTime <= 0)
 					{
@@ -114,7 +114,6 @@ public class PlayerController : MonoBehaviour {
 				}
 				if(state == States.Fire3)
 				{
-					doubleShotTime -= Time.deltaTime;
 					if(doubleShotTime <= 0)
 					{
 						state = States.Fire1;
@@ -132,19 +131,17 @@ public class PlayerController : MonoBehaviour {
 		}
 		if(magnetEnabled == true)
 		{
+			magnetTime -= Time.deltaTime;
 			GameObject[] PointRewards = GameObject.FindGameObjectsWithTag("PointRewards");
 			foreach (GameObject point in PointRewards) 
 			{
-				// Drains once per reward on screen, so the magnet ends faster when more rewards
-				// are present, and never drains with none on screen.
-				magnetTime -= Time.deltaTime;
 			point.transform.Translate((transform.position - point.transform.position).normalized * 6 *Time.deltaTime, Space.World);
-				if(magnetTime <= 0)
-				{
+			}
+			if(magnetTime <= 0)
+			{
 				RewardMover.magnetEffect = false;
 				magnetEnabled = false;
 				magnetTime = 0;
-				}
 			}
 
 		}
@@ -360,7 +357,7 @@ public class PlayerController : MonoBehaviour {
 		if(other.gameObject.tag == "PointRewards")
 		{
 		
-			UImanager.AddScore(RewardMover.rewardPoint);
+			UImanager.AddScore(other.gameObject.GetComponent<RewardMover>().rewardPoints);
 			Destroy(other.gameObject);
 		}
 		if(other.gameObject.tag == "Bullet2")
@@ -418,6 +415,11 @@ public class PlayerController : MonoBehaviour {
 
 	void decreaseLife()
 	{
+		// A ship already down loses no second life to another body that touched it the same frame.
+		if(isDead)
+		{
+			return;
+		}
 	// lives is decremented first, so it indexes the icon being lost; with 3 lives the hits hide
 	// icons 2, 1, then 0.
 	lives--;

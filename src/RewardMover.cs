@@ -15,8 +15,6 @@ public class RewardMover : MonoBehaviour {
 	public static bool magnetEffect;
 
 	void Start () {
-		// Static and shared, so each new reward's Start clears the magnet for all rewards.
-		magnetEffect = false;
 		// Shared value; the most recently started reward's rewardPoints wins.
 		rewardPoint = rewardPoints;
 		waitMove = true;

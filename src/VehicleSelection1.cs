@@ -238,31 +238,31 @@ public class VehicleSelection1 : MonoBehaviour
     }
 
     /// <summary>
-    /// Uses the same strict comparison as showDialogs, so a balance exactly equal to the price
-    /// never buys.
+    /// Uses the same checks as showDialogs, so a balance exactly equal to the price never buys,
+    /// and an owned vehicle is not charged again.
     /// </summary>
     void unlockFunction()
     {
-        if (selectedVehicle == 1 && PlayerPrefs.GetInt("TotalCoins") > Vehicle2Price)
+        if (selectedVehicle == 1 && PlayerPrefs.GetInt("TotalCoins") > Vehicle2Price && PlayerPrefs.GetInt("Vehicle2") == 0)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - Vehicle2Price);
             PlayerPrefs.SetInt("Vehicle2", 1);
             isLocked = true;
 
         }
-        if (selectedVehicle == 2 && PlayerPrefs.GetInt("TotalCoins") > Vehicle3Price)
+        if (selectedVehicle == 2 && PlayerPrefs.GetInt("TotalCoins") > Vehicle3Price && PlayerPrefs.GetInt("Vehicle3") == 0)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - Vehicle3Price);
             PlayerPrefs.SetInt("Vehicle3", 1);
             isLocked = true;
         }
-        if (selectedVehicle == 3 && PlayerPrefs.GetInt("TotalCoins") > Vehicle4Price)
+        if (selectedVehicle == 3 && PlayerPrefs.GetInt("TotalCoins") > Vehicle4Price && PlayerPrefs.GetInt("Vehicle4") == 0)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - Vehicle4Price);
             PlayerPrefs.SetInt("Vehicle4", 1);
             isLocked = true;
         }
-        if (selectedVehicle == 4 && PlayerPrefs.GetInt("TotalCoins") > Vehicle5Price)
+        if (selectedVehicle == 4 && PlayerPrefs.GetInt("TotalCoins") > Vehicle5Price && PlayerPrefs.GetInt("Vehicle5") == 0)
         {
             PlayerPrefs.SetInt("TotalCoins", PlayerPrefs.GetInt("TotalCoins") - Vehicle5Price);
             PlayerPrefs.SetInt("Vehicle5", 1);

@@ -19,7 +19,10 @@ public class shipBoltMover : MonoBehaviour {
         targets = GameObject.FindGameObjectWithTag("Player");
         // The aim point is fixed at spawn, with x randomised within 1 unit of the player, so the
         // shot does not track later movement.
-        test = new Vector3(Random.Range(targets.transform.position.x - 1, targets.transform.position.x+ 1), targets.transform.position.y, targets.transform.position.z);
+        if (targets)
+        {
+            test = new Vector3(Random.Range(targets.transform.position.x - 1, targets.transform.position.x+ 1), targets.transform.position.y, targets.transform.position.z);
+        }
 	}
 	
 	// Update is called once per frame

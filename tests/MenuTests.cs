@@ -57,7 +57,7 @@ public class MenuTests {
 
 	[Fact]
 	public void YesBuysWithMoreCoinsThanThePriceNoBuysNothingElseTheCashDialogOpens () {
-		H.Load("Vehicle SelectionNew", ("TotalCoins", 150));
+		H.Load("Vehicle SelectionNew", ("TotalCoins", 250));
 		Transform unlock = H.Find("UnlockDialog").transform, cash = H.Find("CashDialog").transform;
 		H.Do("click RightArrow");
 		H.Do("click SelectButton");
@@ -65,17 +65,20 @@ public class MenuTests {
 		Assert.StartsWith("clicked", H.Do("click NoButton"));
 		H.Run(1.1f);
 		Assert.Equal(-8, unlock.position.y, 3);
-		Assert.Equal((150, 0), (H.Pref("TotalCoins"), H.Pref("Vehicle2")));
+		Assert.Equal((250, 0), (H.Pref("TotalCoins"), H.Pref("Vehicle2")));
 
 		H.Do("click SelectButton");
 		H.Run(1.1f);
 		H.Do("click YesButton");
-		Assert.Equal((50, 1), (H.Pref("TotalCoins"), H.Pref("Vehicle2")));
-		Assert.Equal(" 50 $", H.Get<TextMesh>("TotalEarning").text);
+		Assert.Equal((150, 1), (H.Pref("TotalCoins"), H.Pref("Vehicle2")));
+		Assert.Equal(" 150 $", H.Get<TextMesh>("TotalEarning").text);
 		Assert.Null(H.Find("LockedImage"));
+		// Yes again while the dialog slides away charges nothing more.
+		Assert.StartsWith("clicked", H.Do("click YesButton"));
+		Assert.Equal(150, H.Pref("TotalCoins"));
 		H.Run(1.1f);
 		Assert.Equal(-8, unlock.position.y, 3);
-		Assert.Equal("50", H.Get<Text>("TotalCoinsText").text);
+		Assert.Equal("150", H.Get<Text>("TotalCoinsText").text);
 
 		// Vehicle 3 costs 200: coins equal to the price open the cash dialog.
 		H.Do("pref TotalCoins 200");

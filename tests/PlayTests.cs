@@ -30,14 +30,14 @@ public class PlayTests {
 		Assert.InRange(H.Count("Bolt"), 4, 5);
 		Assert.Equal(top + 10 * (Time.time - time), Engine.objects.Where(o => o.name == "Bolt").Max(o => o.transform.position.y), 3);
 
-		// 1 + 1 bought second of Bullet2, drained by 0.02 a volley: 100 volleys of two, one a
-		// 0.26 s (13 frames), then the plain shot again for the last 7 or 8 volleys.
+		// 1 + 1 bought second of Bullet2, drained every frame: 8 volleys of two, one a 0.26 s
+		// (13 frames), then the plain shot again.
 		H.Spawn("Bullet2", 0, -3);
 		H.Do("wait 0.02");
 		int bolts = H.Count("Bolt");
-		H.Do("fire 28");
-		Assert.InRange(H.Count("Bolt2"), 198, 200);
-		Assert.InRange(H.Count("Bolt") - bolts, 7, 8);
+		H.Do("fire 3");
+		Assert.Equal(16, H.Count("Bolt2"));
+		Assert.InRange(H.Count("Bolt") - bolts, 3, 4);
 		Assert.Equal(new[] { -0.3f, 0.3f }, Engine.objects.Where(o => o.name == "Bolt2").Select(o => o.transform.position.x).Distinct().OrderBy(x => x));
 
 		H.Spawn("Bullet3", 0, -3);
@@ -108,6 +108,15 @@ public class PlayTests {
 		H.Do("drag 3 -3");
 		Assert.Null(H.Find("Life3"));
 		Assert.NotNull(H.Find("Life2"));
+
+		// Two bodies that touch the ship in one frame cost one life.
+		H.Run(4.1f);
+		H.Spawn("Enemy1", -3, 0);
+		H.Spawn("Enemy1", -3, 0);
+		H.Do("drag -3 0");
+		Assert.Null(H.Find("Life2"));
+		Assert.NotNull(H.Find("Life1"));
+		Assert.False(PlayerController.gameOver);
 	}
 
 	[Fact]
@@ -128,21 +137,24 @@ public class PlayTests {
 		H.Run(0.6f);
 		Assert.Null(GameObject.FindGameObjectWithTag("protectShield"));
 
-		// Magnet: 3 + 1 bought seconds, drained once a frame for each of four point rewards.
+		// Magnet: 3 + 1 bought seconds of game time, at half speed, with or without point rewards on
+		// screen; one that appears under it is pulled at 6 a second of game time.
 		H.Do("drag -20 -20");
-		GameObject[] points = { H.Spawn("PointReward", 6, 3), H.Spawn("PointReward", 6, 4), H.Spawn("PointReward", 7, 3), H.Spawn("PointReward", 7, 4) };
-		H.Do("wait 0.02");
 		Vector3 ship = H.Find("Player").transform.position;
 		H.Spawn("Magnet", ship.x, ship.y);
+		H.Run(5);
+		GameObject point = H.Spawn("PointReward", 7, 4);
 		H.Do("wait 0.02");
-		float before = H.Distance(points[0].transform.position, ship);
+		float before = H.Distance(point.transform.position, ship);
+		H.Run(1);
+		Assert.True(RewardMover.magnetEffect);
+		Assert.Equal(before - 3, H.Distance(point.transform.position, ship), 1);
 		H.Run(1.9f);
 		Assert.True(RewardMover.magnetEffect);
-		Assert.Equal(before - 6 * 0.95f, H.Distance(points[0].transform.position, ship), 1);
 		H.Run(0.2f);
 		Assert.False(RewardMover.magnetEffect);
 		H.Run(12);
-		Assert.All(points, p => Assert.Equal(1.5f, H.Distance(p.transform.position, new Vector3()), 2));
+		Assert.Equal(1.5f, H.Distance(point.transform.position, new Vector3()), 2);
 	}
 
 	[Fact]
@@ -271,7 +283,7 @@ public class PlayTests {
 	}
 
 	[Fact]
-	public void ASecondShieldPickupOnlyExtendsItsTimeAndTheMagnetWaitsForPointRewards () {
+	public void ASecondShieldPickupOnlyExtendsItsTime () {
 		H.Load("Main");
 		H.Spawn("ShieldReward", 0, -3);
 		H.Do("wait 2");
@@ -280,9 +292,5 @@ public class PlayTests {
 		Assert.Single(GameObject.FindGameObjectsWithTag("protectShield"));
 		H.Do("wait 1.2");
 		Assert.Empty(GameObject.FindGameObjectsWithTag("protectShield"));
-
-		H.Spawn("Magnet", 0, -3);
-		H.Do("wait 10");
-		Assert.True(RewardMover.magnetEffect);
 	}
 }

@@ -7,21 +7,21 @@ using UnityEngine;
 public class shipBoltMover : MonoBehaviour {
 
 	public static int damageToPlayer = 50;
-    GameObject targets;
+    GameObject player;
 
     public float speed;
     public float enemy1speed;
 
-    Vector3 test;
+    Vector3 aimPoint;
 
 	// Use this for initialization
 	void Start () {
-        targets = GameObject.FindGameObjectWithTag("Player");
+        player = GameObject.FindGameObjectWithTag("Player");
         // The aim point is fixed at spawn, with x randomised within 1 unit of the player, so the
         // shot does not track later movement.
-        if (targets)
+        if (player)
         {
-            test = new Vector3(Random.Range(targets.transform.position.x - 1, targets.transform.position.x+ 1), targets.transform.position.y, targets.transform.position.z);
+            aimPoint = new Vector3(Random.Range(player.transform.position.x - 1, player.transform.position.x+ 1), player.transform.position.y, player.transform.position.z);
         }
 	}
 	
@@ -30,10 +30,10 @@ public class shipBoltMover : MonoBehaviour {
 
         if (gameObject.tag == "smallShipBolt")
         {
-            if (targets)
+            if (player)
             {
                 // Vector2.MoveTowards drops z, so the bolt travels in the XY plane.
-                transform.position = Vector2.MoveTowards(transform.position, test, speed * Time.deltaTime);
+                transform.position = Vector2.MoveTowards(transform.position, aimPoint, speed * Time.deltaTime);
             }
             else
             {

@@ -24,7 +24,7 @@ public class UpgradeUI : MonoBehaviour {
     /// read and written. Any other value matches no branch, so no prices load and every button does
     /// nothing.
     /// </summary>
-    int hel;
+    int carIndex;
     int maxHealth = 500;
 
     /// <summary>
@@ -83,12 +83,12 @@ public class UpgradeUI : MonoBehaviour {
             PlayerPrefs.SetInt("Vehicle", 1);
         }
         // Read after the default above, so a first visit works on car 1.
-        hel = PlayerPrefs.GetInt("Vehicle") - 1;
+        carIndex = PlayerPrefs.GetInt("Vehicle") - 1;
         // Shows only the chosen car's model. Other entries keep whatever active state they were
         // given in the scene.
         carss[(PlayerPrefs.GetInt("Vehicle") - 1)].SetActive(true);
         //1 car
-        if (hel == 0)
+        if (carIndex == 0)
         {
             health_slider.value = PlayerPrefs.GetInt("HealthSlider1Value");
             HP_slider.value = PlayerPrefs.GetInt("HPslider1Value");
@@ -97,7 +97,7 @@ public class UpgradeUI : MonoBehaviour {
             shield_slider.value = PlayerPrefs.GetInt("Shield_slider1Value");
         }
         //2 car
-        else if (hel == 1)
+        else if (carIndex == 1)
         {
             health_slider.value = PlayerPrefs.GetInt("HealthSlider2Value");
             HP_slider.value = PlayerPrefs.GetInt("HPslider2Value");
@@ -106,7 +106,7 @@ public class UpgradeUI : MonoBehaviour {
             shield_slider.value = PlayerPrefs.GetInt("Shield_slider2Value");
         }
         //3 car
-        else if (hel == 2)
+        else if (carIndex == 2)
         {
             health_slider.value = PlayerPrefs.GetInt("HealthSlider3Value");
             HP_slider.value = PlayerPrefs.GetInt("HPslider3Value");
@@ -115,7 +115,7 @@ public class UpgradeUI : MonoBehaviour {
             shield_slider.value = PlayerPrefs.GetInt("Shield_slider3Value");
         }
         //4 car
-        else if (hel == 3)
+        else if (carIndex == 3)
         {
             health_slider.value = PlayerPrefs.GetInt("HealthSlider4Value");
             HP_slider.value = PlayerPrefs.GetInt("HPslider4Value");
@@ -124,7 +124,7 @@ public class UpgradeUI : MonoBehaviour {
             shield_slider.value = PlayerPrefs.GetInt("Shield_slider4Value");
         }
         //5 car
-        else if (hel == 4)
+        else if (carIndex == 4)
         {
             health_slider.value = PlayerPrefs.GetInt("HealthSlider5Value");
             HP_slider.value = PlayerPrefs.GetInt("HPslider5Value");
@@ -141,7 +141,7 @@ public class UpgradeUI : MonoBehaviour {
         totalCoins.text = PlayerPrefs.GetInt("TotalCoins").ToString();
 
         //1 car upgrades update
-        if (hel == 0)
+        if (carIndex == 0)
         {
             //Drone
             if (PlayerPrefs.GetInt("car1Drone") == 1) //car1 is checked for drone
@@ -186,7 +186,7 @@ public class UpgradeUI : MonoBehaviour {
         }
         
         //2 car upgrades update
-        if (hel == 1)
+        if (carIndex == 1)
         {
             //Drone
             if (PlayerPrefs.GetInt("car2Drone") == 1) //car 2 checked for drone
@@ -231,7 +231,7 @@ public class UpgradeUI : MonoBehaviour {
         }
 
         //3 car upgrades update
-        if (hel == 2)
+        if (carIndex == 2)
         {
             //Drone
             if (PlayerPrefs.GetInt("car3Drone") == 1) //car3 checked for drone
@@ -276,7 +276,7 @@ public class UpgradeUI : MonoBehaviour {
         }
         
         //4 car upgrades update
-        if (hel == 3)
+        if (carIndex == 3)
         {
             //Drone
             if (PlayerPrefs.GetInt("car4Drone") == 1) //car4 checked for drone
@@ -321,7 +321,7 @@ public class UpgradeUI : MonoBehaviour {
         }
 
         //5 car upgrades update
-        if (hel == 4)
+        if (carIndex == 4)
         {
             //Drone
             if (PlayerPrefs.GetInt("car5Drone") == 1) //car5 checked for drone
@@ -381,7 +381,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void UpgradeCarArmor()
     {
-        if (hel == 0)
+        if (carIndex == 0)
         {
             // Both conditions are checked before any pref changes, so a refused purchase leaves
             // coins, stats and price untouched.
@@ -408,7 +408,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 1)
+        if (carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Health_Upgrade && PlayerPrefs.GetInt("HealthSlider2Value") < 100)
             {
@@ -428,7 +428,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 2)
+        if (carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Health_Upgrade && PlayerPrefs.GetInt("HealthSlider3Value") < 100)
             {
@@ -448,7 +448,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 3)
+        if (carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Health_Upgrade && PlayerPrefs.GetInt("HealthSlider4Value") < 100)
             {
@@ -468,7 +468,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 4)
+        if (carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Health_Upgrade && PlayerPrefs.GetInt("HealthSlider5Value") < 100)
             {
@@ -496,7 +496,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void unlockDrone()
     {
-        if(hel == 0)
+        if(carIndex == 0)
         {
             // Checks affordability and that the drone isn't owned yet. When both fail, the
             // "already unlocked" message wins over insufficient funds.
@@ -526,7 +526,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        else if(hel == 1)
+        else if(carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= dronePrice && PlayerPrefs.GetInt("car2Drone") != 1) //no drone yet
             {
@@ -550,7 +550,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        else if(hel == 2)
+        else if(carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= dronePrice && PlayerPrefs.GetInt("car3Drone") != 1) //no drone yet
             {
@@ -574,7 +574,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        else if(hel == 3)
+        else if(carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= dronePrice && PlayerPrefs.GetInt("car4Drone") != 1)
             {
@@ -598,7 +598,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        else if(hel == 4)
+        else if(carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= dronePrice && PlayerPrefs.GetInt("car5Drone") != 1)
             {
@@ -630,7 +630,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void increase_HPEffect()
     {
-        if (hel == 0)
+        if (carIndex == 0)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= hpUpgrade && PlayerPrefs.GetInt("HPslider1Value") < 100)
             {
@@ -652,7 +652,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 1)
+        if (carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= hpUpgrade && PlayerPrefs.GetInt("HPslider2Value") < 100)
             {
@@ -672,7 +672,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 2)
+        if (carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= hpUpgrade && PlayerPrefs.GetInt("HPslider3Value") < 100)
             {
@@ -692,7 +692,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 3)
+        if (carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= hpUpgrade && PlayerPrefs.GetInt("HPslider4Value") < 100)
             {
@@ -712,7 +712,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 4)
+        if (carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= hpUpgrade && PlayerPrefs.GetInt("HPslider5Value") < 100)
             {
@@ -741,7 +741,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void increase_MagEffect()
     {
-        if (hel == 0)
+        if (carIndex == 0)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Mag_Upgrade && PlayerPrefs.GetInt("MAG_slider1Value") < 100)
             {
@@ -761,7 +761,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 1)
+        if (carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Mag_Upgrade && PlayerPrefs.GetInt("MAG_slider2Value") < 100)
             {
@@ -781,7 +781,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 2)
+        if (carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Mag_Upgrade && PlayerPrefs.GetInt("MAG_slider3Value") < 100)
             {
@@ -801,7 +801,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 3)
+        if (carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Mag_Upgrade && PlayerPrefs.GetInt("MAG_slider4Value") < 100)
             {
@@ -821,7 +821,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 4)
+        if (carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= Mag_Upgrade && PlayerPrefs.GetInt("MAG_slider5Value") < 100)
             {
@@ -849,7 +849,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void increase_DshotEffect()
     {
-        if (hel == 0)
+        if (carIndex == 0)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= DShot_Upgrade && PlayerPrefs.GetInt("DShot_slider1Value") < 100)
             {
@@ -869,7 +869,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 1)
+        if (carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= DShot_Upgrade && PlayerPrefs.GetInt("DShot_slider2Value") < 100)
             {
@@ -889,7 +889,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 2)
+        if (carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= DShot_Upgrade && PlayerPrefs.GetInt("DShot_slider3Value") < 100)
             {
@@ -909,7 +909,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 3)
+        if (carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= DShot_Upgrade && PlayerPrefs.GetInt("DShot_slider4Value") < 100)
             {
@@ -929,7 +929,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 4)
+        if (carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= DShot_Upgrade && PlayerPrefs.GetInt("DShot_slider5Value") < 100)
             {
@@ -957,7 +957,7 @@ public class UpgradeUI : MonoBehaviour {
     /// </summary>
     public void increase_ShieldEffect()
     {
-        if (hel == 0)
+        if (carIndex == 0)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= shield_Upgrade && PlayerPrefs.GetInt("Shield_slider1Value") < 100)
             {
@@ -977,7 +977,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 1)
+        if (carIndex == 1)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= shield_Upgrade && PlayerPrefs.GetInt("Shield_slider2Value") < 100)
             {
@@ -997,7 +997,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 2)
+        if (carIndex == 2)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= shield_Upgrade && PlayerPrefs.GetInt("Shield_slider3Value") < 100)
             {
@@ -1017,7 +1017,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 3)
+        if (carIndex == 3)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= shield_Upgrade && PlayerPrefs.GetInt("Shield_slider4Value") < 100)
             {
@@ -1037,7 +1037,7 @@ public class UpgradeUI : MonoBehaviour {
                 insufficientFunds();
             }
         }
-        if (hel == 4)
+        if (carIndex == 4)
         {
             if (PlayerPrefs.GetInt("TotalCoins") >= shield_Upgrade && PlayerPrefs.GetInt("Shield_slider5Value") < 100)
             {

@@ -7,7 +7,7 @@ using System.Collections;
 public class PlayerController : MonoBehaviour {
 
 
-	private Vector2 originalPaddlePos;
+	private Vector2 dragPosition;
 	public float xMin, xMax, yMin, yMax;
 
 	public Transform[] midShotSpawn;
@@ -92,9 +92,9 @@ public class PlayerController : MonoBehaviour {
 				{
 				if(state == States.Fire1)
 				{
-					foreach(Transform midShotSpawns in midShotSpawn)
+					foreach(Transform shotSpawn in midShotSpawn)
 					{
-					Instantiate(bullet, midShotSpawns.position, midShotSpawns.rotation);
+					Instantiate(bullet, shotSpawn.position, shotSpawn.rotation);
 					}
 				}
 				if(state == States.Fire2)
@@ -106,9 +106,9 @@ public class PlayerController : MonoBehaviour {
 					}
 					else
 					{
-						foreach(Transform midShotSpawns in Bullet2Spawns)
+						foreach(Transform shotSpawn in Bullet2Spawns)
 						{
-							Instantiate(this.Bullet2, midShotSpawns.position, midShotSpawns.rotation);
+							Instantiate(Bullet2, shotSpawn.position, shotSpawn.rotation);
 						}
 					}
 				}
@@ -120,9 +120,9 @@ public class PlayerController : MonoBehaviour {
 					}
 					else
 					{
-						foreach(Transform midShotSpawns in Bullet3Spawns)
+						foreach(Transform shotSpawn in Bullet3Spawns)
 						{
-							Instantiate(this.Bullet3, midShotSpawns.position, midShotSpawns.rotation);
+							Instantiate(Bullet3, shotSpawn.position, shotSpawn.rotation);
 						}
 					}
 				}
@@ -186,9 +186,9 @@ public class PlayerController : MonoBehaviour {
 	{
 		// Only stores the pointer position; OnMouseDrag applies it within the clamped bounds.
 		Vector2 drag = Camera.main.ScreenToWorldPoint (Input.mousePosition);
-		originalPaddlePos = GetComponent<Rigidbody2D>().position;
-		originalPaddlePos.x = drag.x;
-		originalPaddlePos.y = drag.y;
+		dragPosition = GetComponent<Rigidbody2D>().position;
+		dragPosition.x = drag.x;
+		dragPosition.y = drag.y;
 
 	}
 		
@@ -407,8 +407,8 @@ public class PlayerController : MonoBehaviour {
 	}
 	void OnMouseDrag()
 	{
-		Vector2 rawPosition = new Vector2(Mathf.Clamp(originalPaddlePos.x, xMin, xMax) ,
-		                                          Mathf.Clamp(originalPaddlePos.y, yMin, yMax));
+		Vector2 rawPosition = new Vector2(Mathf.Clamp(dragPosition.x, xMin, xMax) ,
+		                                          Mathf.Clamp(dragPosition.y, yMin, yMax));
 
 		GetComponent<Rigidbody2D>().position = rawPosition;
 	}

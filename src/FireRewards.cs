@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class FireRewards : MonoBehaviour {
 
-	Vector3 v;
+	Vector3 offset;
 	public Transform center;
 	public GameObject enterPosition;
 	public float degreesPerSecond;
@@ -14,7 +14,7 @@ public class FireRewards : MonoBehaviour {
 		waitMove = true;
 		move = false;
 		// Orbit radius is fixed here, as the distance from centre to entry point.
-		v = enterPosition.transform.position - center.position;
+		offset = enterPosition.transform.position - center.position;
 	}
 	
 	// Update is called once per frame
@@ -30,8 +30,8 @@ public class FireRewards : MonoBehaviour {
 
 		if (move) {
 			// At 90 degrees per second and 0.02 s per frame, this turns 1.8 degrees.
-			v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-			transform.position = center.position + v;
+			offset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * offset;
+			transform.position = center.position + offset;
 		}
 	}
 }

@@ -5,7 +5,7 @@ public class RewardMover : MonoBehaviour {
 	public static int rewardPoint;
 	public int rewardPoints;
 
-	Vector3 v;
+	Vector3 offset;
 	public Transform center;
 	public GameObject enterPosition;
 	public float degreesPerSecond;
@@ -19,7 +19,7 @@ public class RewardMover : MonoBehaviour {
 		rewardPoint = rewardPoints;
 		waitMove = true;
 		move = false;
-		v = enterPosition.transform.position - center.position;
+		offset = enterPosition.transform.position - center.position;
 	}
 	
 	// Update is called once per frame
@@ -38,8 +38,8 @@ public class RewardMover : MonoBehaviour {
 			}
 
 			if (move) {
-				v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-				transform.position = center.position + v;
+				offset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * offset;
+				transform.position = center.position + offset;
 			}
 		}
 
@@ -56,8 +56,8 @@ public class RewardMover : MonoBehaviour {
 			}
 
 			if (move) {
-				v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-				transform.position = center.position + v;
+				offset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * offset;
+				transform.position = center.position + offset;
 			}
 
 		}

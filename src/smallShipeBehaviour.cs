@@ -11,9 +11,9 @@ public class smallShipeBehaviour : MonoBehaviour
 
     public Transform center;
     public float degreesPerSecond;
-    GameObject[] targets;
+    GameObject[] players;
     public float turnSpeed;
-    Vector3 v;
+    Vector3 offset;
 
     public GameObject enterPosition;
     bool evade=false;
@@ -40,7 +40,7 @@ public class smallShipeBehaviour : MonoBehaviour
         damageToPlayer = dam2player;
         // The orbit radius vector is taken from the entry point, so circling starts where the
         // entry flight ends.
-        v = enterPosition.transform.position - center.position;
+        offset = enterPosition.transform.position - center.position;
 
         evade = false;
         StartCoroutine(Shots());
@@ -57,13 +57,13 @@ public class smallShipeBehaviour : MonoBehaviour
             evade = true;
         }
 
-        targets = GameObject.FindGameObjectsWithTag("Player");
+        players = GameObject.FindGameObjectsWithTag("Player");
         // With several players, the last one in the array decides the facing.
-        foreach (GameObject i in targets)
+        foreach (GameObject player in players)
         {
-            if (i)
+            if (player)
             {
-                Vector3 vectorToTarget = i.gameObject.transform.position - transform.position;
+                Vector3 vectorToTarget = player.transform.position - transform.position;
                 float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
                 Quaternion q = Quaternion.AngleAxis(angle, Vector3.forward);
                 transform.rotation = Quaternion.Slerp(transform.rotation, q, Time.deltaTime * turnSpeed);
@@ -73,8 +73,8 @@ public class smallShipeBehaviour : MonoBehaviour
         {
             // Rotates the offset by degreesPerSecond times the frame time about z; example: 90
             // deg/s at 0.02 s gives 1.8 degrees.
-            v = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * v;
-            transform.position = center.position + v;
+            offset = Quaternion.AngleAxis(degreesPerSecond * Time.deltaTime, Vector3.forward) * offset;
+            transform.position = center.position + offset;
         }
 
     }
@@ -89,12 +89,12 @@ public class smallShipeBehaviour : MonoBehaviour
             {
 
                 // rewards must be non-empty, or the index range is invalid.
-                GameObject aa = rewards[Random.Range(0, rewards.Length)];
+                GameObject reward = rewards[Random.Range(0, rewards.Length)];
                 UImanager.AddScore(destroyingScore);
                 Instantiate(explosion, transform.position, transform.rotation);
                 if (Random.value > 0)
                 {
-                    Instantiate(aa, transform.position, transform.rotation);
+                    Instantiate(reward, transform.position, transform.rotation);
                 }
                 Destroy(other.gameObject);
                 Destroy(gameObject);

@@ -25,7 +25,7 @@ public class RewardMover : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		if (gameObject.tag ==("ShieldReward")) 
+		if (gameObject.tag == "ShieldReward") 
 		{
 			if (waitMove) {
 			transform.position = Vector2.MoveTowards(transform.position, enterPosition.transform.position, 2f*Time.deltaTime);
